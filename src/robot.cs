@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Enemy that only patrols each frame via patrul_robot.
+/// </summary>
+public class robot : enemy
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        patrul_robot();
+    }
+
+}
