@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Rendering;
 
 /// <summary>
 /// Boss that cycles through three attacks in a fixed order: tongue, falling hazard above the
