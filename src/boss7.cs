@@ -83,6 +83,7 @@ public class boss7 : boss_class
     void Start()
     {
         ini();
+        start_pos = start_pos1.transform;
 
         player_obj = GameObject.Find("player(Clone)"); pl = player_obj.GetComponent<player>(); player = player_obj.GetComponent<Transform>();
         lng.LangLoad();
