@@ -75,7 +75,7 @@ public class grade_slider : MonoBehaviour
         {
             grades = 3;
             speed = 0.5f;
-            PlayerPrefs.SetInt("player_speed", grades);
+            PlayerPrefs.SetFloat("player_speed", speed);
 
         }
         if(PlayerPrefs.GetString("hero")=="3" && grades == 0 && number_grade == "2")

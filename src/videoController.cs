@@ -110,6 +110,7 @@ public class videoController : MonoBehaviour
         
         if (timer >= 15)
         {
+            if (!timerBool) videoVP.Play();
             timerBool = true;
         }
     }
