@@ -110,7 +110,6 @@ public class videoController : MonoBehaviour
         
         if (timer >= 15)
         {
-            if (!timerBool) videoVP.Play();
             timerBool = true;
         }
     }

@@ -181,7 +181,9 @@ namespace UnityStandIn
 
         internal static void Added(Component c)
         {
-            if (c is MonoBehaviour mb && InScene(c.gameObject) && c.gameObject.activeInHierarchy) Wake(mb);
+            if (!InScene(c.gameObject) || !c.gameObject.activeInHierarchy) return;
+            if (c is MonoBehaviour mb) Wake(mb);
+            if (c is UnityEngine.Video.VideoPlayer vp) vp.Awake();
         }
 
         static void Wake(MonoBehaviour mb)

@@ -29,10 +29,10 @@ public class MenusExtrasTests : World
         Assert.Contains("devka voice", Host.sounds);
         Assert.True(pl.dialog);
 
-        Host.Run(140);
+        Host.Run(110);
         Assert.True(vc);
         Assert.True(pl.dialog);
-        Host.Run(20);
+        Host.Run(40);
         Assert.False(vc);
         Assert.False(pl.dialog);
         Assert.Equal(0.025f, cam.volume);
