@@ -58,10 +58,10 @@ public class destroy : MonoBehaviour
             cam = GameObject.Find("Main Camera");
             cam.GetComponent<Animator>().Play("mini_shake");
         }
-        if(coin == true)
+        if(achifka == true)
         {
-            // Only coins cache the Animator; the trigger handler also calls anim.Play, so a
-            // non-coin pickup needs anim set some other way or that call throws.
+            // Every pickup, coin or weapon, caches the Animator; both pickup handlers play "zero"
+            // on it.
             anim = GetComponent<Animator>();
         }
     }

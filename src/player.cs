@@ -434,7 +434,7 @@ public class player : MonoBehaviour
                     {
                         arm.transform.position = transform.TransformPoint(0.5f, -0.17f, 1.82f);
                     }
-                    sitt = false;
+                    sitt = sit_ = false;
                     AS.Stop();
                     drop_drop_platform = false;
                     podkat = false;
@@ -1157,6 +1157,7 @@ public class player : MonoBehaviour
     public void sit()
     {
         anim.Play("zero");
+        sit_ = true;
         if (!devka && !robot)
         {
             cats.active = true;
