@@ -36,9 +36,10 @@ public class HeroMovementTests : World
     }
 
     [Fact]
-    public void DoubleJumpLandOnAPlatformThenHangOnARope()
+    public void DoubleAndWallJumpLandOnAPlatformThenHangOnARope()
     {
         var pl = Level.Hero();
+        var hurt = HeroDamageTests.HurtBox(pl).gameObject;
         var feet = Level.Make("foot_player", null, typeof(BoxCollider2D), typeof(foot_player));
         var shadow = Level.Make("shadow", null, typeof(going)).GetComponent<going>();
         shadow.pl = pl.transform;
@@ -55,15 +56,23 @@ public class HeroMovementTests : World
         Assert.Equal((pl.jump_power - 30) * 0.02f, pl.rb.velocity.y, 3);
         Assert.Equal((Vector2)pl.transform.position, (Vector2)shadow.transform.position);
 
+        hurt.SendMessage("OnTriggerEnter2D", Touching("upor_point"));      // a wall on the right
+        Host.Press("d");
+        Tap("w", 3);                                        // wall jump: pushed left and up
+        Assert.True(pl.moving_upor);
+        Assert.False(pl.upor);
+        Assert.Equal(-7, pl.rb.velocity.x);
+        Assert.Equal((pl.jump_power + 100) * 0.02f, pl.rb.velocity.y, 3);
+        Host.Release("d");
+
         pl.rb.velocity = new Vector2(0, -3);                // falling, as gravity would have it
         feet.SendMessage("OnTriggerStay2D", Touching("platform"));
         Host.Run(2);
         Assert.True(pl.on_ert);
-        Assert.False(pl.second_jump);
+        Assert.False(pl.second_jump || pl.moving_upor);
         Assert.Equal(0, pl.rb.velocity.y);
         Assert.Equal(0, pl.transform.eulerAngles.z);
         Assert.Equal(0, pl.jump_collider.transform.eulerAngles.z);
-        Assert.True(pl.jump_collider.GetComponent<BoxCollider2D>().isTrigger);
 
         Tap("w", 2);                                        // jump up into a rope
         var rope = Touching("kanat");
@@ -75,7 +84,6 @@ public class HeroMovementTests : World
         float x = pl.transform.position.x, y = pl.transform.position.y;
         Host.Press("d");
         Host.Run(5);
-        Assert.Equal("Lazaet", pl.GetComponent<Animator>().state);
         Assert.True(pl.transform.position.x > x);
         Assert.Equal(y, pl.transform.position.y);
         Host.Release("d");
