@@ -140,7 +140,8 @@ public class HeroMovementTests : World
         Assert.NotEqual(held, rig.transform.position);
     }
 
-    static void Tap(string key, int frames)
+    /// <summary>Holds a key for some frames, then lets it go for one.</summary>
+    internal static void Tap(string key, int frames = 1)
     {
         Host.Press(key);
         Host.Run(frames);

@@ -146,7 +146,7 @@ public class HeroWeaponTests : World
         var crate = Level.Make("crate", null, typeof(AudioSource), typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(granade_box));
         Host.Run(1);
 
-        Tap("mouse 1");
+        HeroMovementTests.Tap("mouse 1");
         Assert.Equal(0, Count("grenade(Clone)"));
         var body = pl.GetComponent<BoxCollider2D>();
         crate.SendMessage("OnTriggerEnter2D", body);
@@ -160,9 +160,9 @@ public class HeroWeaponTests : World
         Assert.Equal(2, pl.arm.granade);
         var thrown = GameObject.Find("grenade(Clone)");
         Assert.True(thrown.transform.position.x > pl.arm.transform.position.x + 1);   // flies on
-        Tap("mouse 1");
-        Tap("mouse 1");
-        Tap("mouse 1");
+        HeroMovementTests.Tap("mouse 1");
+        HeroMovementTests.Tap("mouse 1");
+        HeroMovementTests.Tap("mouse 1");
         Assert.Equal(0, pl.arm.granade);
         Assert.Equal(3, Count("grenade(Clone)"));
 
@@ -172,13 +172,5 @@ public class HeroWeaponTests : World
         Host.Run(101);
         Assert.False(thrown);
         Assert.False(crate);
-    }
-
-    static void Tap(string key)
-    {
-        Host.Press(key);
-        Host.Run(1);
-        Host.Release(key);
-        Host.Run(1);
     }
 }
