@@ -198,7 +198,7 @@ namespace UnityStandIn
             foreach (var mb in Tree(g).SelectMany(x => x.components.OfType<MonoBehaviour>()).ToList())
             {
                 if (nowActive) Wake(mb);
-                else if (mb.enabled) Call(mb, "OnDisable");
+                else if (mb.enabled && awoken.Contains(mb)) Call(mb, "OnDisable");
             }
         }
 
