@@ -25,7 +25,7 @@ public class detal_zap : MonoBehaviour
             if (PlayerPrefs.GetInt(name_) == 1)
             {
                 active_ = false;
-                GetComponent<SpriteRenderer>().sprite = unactive;
+                GetComponent<UnityEngine.UI.Image>().sprite = unactive;
             }
         }
     }
