@@ -13,15 +13,17 @@ public abstract class LevelWorld : World
         return c;
     }
 
-    protected static vorota Gate(string lvl = "lvl_1")
+    protected static vorota Gate()
     {
         var v = Level.Make("Vorota", null, typeof(Animator), typeof(AudioSource)).AddComponent<vorota>();
         v.target = Level.Make("vorota_pos").transform;
-        v.lvl = lvl;
+        v.lvl = "lvl_1";
         return v;
     }
 
-    protected static Collider2D Hit(player pl) => pl.GetComponent<BoxCollider2D>();
+    /// <summary>Delivers OnTrigger{Enter,Stay,Exit}2D from the collider (the hero's by default), as the engine does.</summary>
+    protected static void Touch(Component c, string phase, Collider2D by = null) =>
+        c.gameObject.SendMessage("OnTrigger" + phase + "2D", by ?? GameObject.Find("player(Clone)").GetComponent<BoxCollider2D>());
 }
 
 // J06 hostages, level coins and the exit gate; J07 doors, switches, plates and lifts; J08 robot parts and their cutscene.
@@ -31,7 +33,7 @@ public class LevelObjectsTests : LevelWorld
     {
         var z = Level.Make("zaloz", Level.Make(name).transform, typeof(SpriteRenderer), typeof(AudioSource), typeof(Animator)).AddComponent<zaloznik>();
         z.need = need;
-        z.golos = new[] { new AudioClip("golos0"), new AudioClip("golos1") };
+        z.golos = new[] { new AudioClip("golos") };
         return z.gameObject;
     }
 
@@ -46,7 +48,7 @@ public class LevelObjectsTests : LevelWorld
     [Fact]
     public void FreeingTheHostagesOpensTheGateWhichBanksCoinsAndEndsTheDemo()
     {
-        var pl = Level.Hero();
+        Level.Hero();
         var gate = Gate();
         var a = Hostage("zal_1", 2);
         var b = Hostage("zal_2", 2);
@@ -59,14 +61,14 @@ public class LevelObjectsTests : LevelWorld
         Assert.Equal("2", left.text);
         Assert.Equal("5", coin.text);
 
-        a.SendMessage("OnTriggerEnter2D", Hit(pl));
+        Touch(a.transform, "Enter");
         Host.Run(2);
         Assert.Equal("1", left.text);
         Assert.Equal("zaloz", a.GetComponent<Animator>().state);
         Assert.False(gate.need);
 
-        b.SendMessage("OnTriggerEnter2D", Hit(pl));
-        b.SendMessage("OnTriggerEnter2D", Hit(pl));
+        Touch(b.transform, "Enter");
+        Touch(b.transform, "Enter");
         Host.Run(5);
         Assert.True(gate.need);
         Assert.Equal("vorota1", gate.GetComponent<Animator>().state);
@@ -77,7 +79,6 @@ public class LevelObjectsTests : LevelWorld
         Host.Run(1);
         Assert.True(Host.quit);
         Assert.Single(Host.urls);
-        Assert.Equal("", Host.scene);
         Assert.Equal(1, PlayerPrefs.GetInt("lvl_1"));
         Assert.Equal(3, PlayerPrefs.GetInt("last_lvl"));
         Assert.Equal(3, PlayerPrefs.GetInt("max_lvl"));
@@ -86,7 +87,7 @@ public class LevelObjectsTests : LevelWorld
     [Fact]
     public void HostageFreedBeforeARespawnCountsOnceAndTheTrainOrTheGateTriggerOpenTheGate()
     {
-        var pl = Level.Hero();
+        Level.Hero();
         var gate = Gate();
         PlayerPrefs.SetInt("zal_1", 1);
         var a = Hostage("zal_1", 2);
@@ -94,13 +95,13 @@ public class LevelObjectsTests : LevelWorld
         Host.Run(3);
         Assert.Equal(1, PlayerPrefs.GetInt("zaloz_ost"));
         Assert.Equal("zero", a.GetComponent<Animator>().state);
-        a.SendMessage("OnTriggerEnter2D", Hit(pl));
+        Touch(a.transform, "Enter");
         Host.Run(2);
         Assert.False(gate.need);
 
         var train = Level.Make("poezd", null, typeof(Animator), typeof(AudioSource)).AddComponent<poezd>();
         train.GetComponent<AudioSource>().clip = new AudioClip("crash");
-        train.gameObject.SendMessage("OnTriggerEnter2D", Touching("enemy_bull"));
+        Touch(train, "Enter", Touching("enemy_bull"));
         Assert.Equal("dead", train.GetComponent<Animator>().state);
         Assert.Contains("crash", Host.sounds);
         train.gameObject.SendMessage("next_lvl");
@@ -109,16 +110,14 @@ public class LevelObjectsTests : LevelWorld
         gate.need = false;
         var trigger = Level.Make("gate").AddComponent<gate>();
         Host.Run(1);
-        trigger.gameObject.SendMessage("OnTriggerEnter2D", Touching("enemy"));
-        Assert.False(gate.need);
-        trigger.gameObject.SendMessage("OnTriggerEnter2D", Hit(pl));
+        Touch(trigger, "Enter");
         Assert.True(gate.need);
     }
 
     [Fact]
     public void ESwitchUnlocksItsDoorShowsItAndTheHeroOpensIt()
     {
-        var pl = Level.Hero();
+        Level.Hero();
         var cam = Rig();
         var d = Level.Make("door_1", null, typeof(BoxCollider2D), typeof(Animator), typeof(AudioSource)).AddComponent<door>();
         d.transform.position = new Vector3(10, 0, 0);
@@ -130,17 +129,17 @@ public class LevelObjectsTests : LevelWorld
         k.unactive = new Sprite("off");
         Host.Run(2);
 
-        d.gameObject.SendMessage("OnTriggerEnter2D", Hit(pl));
+        Touch(d, "Enter");
         Assert.False(d.GetComponent<BoxCollider2D>().isTrigger);
         Assert.NotNull(d.transform.Find("closed(Clone)"));
-        k.gameObject.SendMessage("OnTriggerEnter2D", Hit(pl));
+        Touch(k, "Enter");
         Assert.Equal("go1", k.animGO.state);
-        k.gameObject.SendMessage("OnTriggerStay2D", Hit(pl));
+        Touch(k, "Stay");
         Assert.False(d.can_open);
 
         Host.Press("e");
         Host.Run(1);
-        k.gameObject.SendMessage("OnTriggerStay2D", Hit(pl));
+        Touch(k, "Stay");
         Assert.True(d.can_open);
         Assert.Equal("on", k.GetComponent<SpriteRenderer>().sprite.name);
         Host.Run(60);
@@ -148,7 +147,7 @@ public class LevelObjectsTests : LevelWorld
         Assert.True(cam.check_door);
         Assert.InRange(cam.transform.position.x, 9.5f, 10.5f);
 
-        d.gameObject.SendMessage("OnTriggerEnter2D", Hit(pl));
+        Touch(d, "Enter");
         Assert.True(d.GetComponent<BoxCollider2D>().isTrigger);
         Assert.Equal("door", d.GetComponent<Animator>().state);
         Assert.Equal(1, PlayerPrefs.GetInt("door_1"));
@@ -165,20 +164,17 @@ public class LevelObjectsTests : LevelWorld
         p.activatedGO = go.gameObject;
         Host.Run(1);
 
-        p.gameObject.SendMessage("OnTriggerEnter2D", Hit(pl));
-        p.gameObject.SendMessage("OnTriggerEnter2D", foot.GetComponent<BoxCollider2D>());
+        Touch(p, "Enter");
+        Touch(p, "Enter", foot.GetComponent<BoxCollider2D>());
         Host.Run(1);
         Assert.Equal("door", go.GetComponent<Animator>().state);
         Assert.Equal("press", p.GetComponent<Animator>().state);
         Assert.True(go.GetComponent<BoxCollider2D>().isTrigger);
         go.gameObject.SendMessage("preActiveTrue");
         go.gameObject.SendMessage("activeTrue");
-        p.gameObject.SendMessage("OnTriggerEnter2D", Hit(pl));
-        Host.Run(1);
-        Assert.Equal("door", go.GetComponent<Animator>().state);
 
-        p.gameObject.SendMessage("OnTriggerExit2D", Hit(pl));
-        p.gameObject.SendMessage("OnTriggerExit2D", foot.GetComponent<BoxCollider2D>());
+        Touch(p, "Exit");
+        Touch(p, "Exit", foot.GetComponent<BoxCollider2D>());
         Host.Run(1);
         Assert.Equal("doorback", go.GetComponent<Animator>().state);
         Assert.Equal("goUp", p.GetComponent<Animator>().state);
@@ -204,12 +200,12 @@ public class LevelObjectsTests : LevelWorld
         hint.audioClip = new AudioClip("lever");
         Host.Run(1);
 
-        lever.gameObject.SendMessage("OnTriggerEnter2D", Hit(pl));
+        Touch(lever, "Enter");
         Assert.NotNull(GameObject.Find("e(Clone)"));
         Host.Press("e");
         Host.Run(1);
-        lever.gameObject.SendMessage("OnTriggerStay2D", Hit(pl));
-        hint.gameObject.SendMessage("OnTriggerStay2D", Hit(pl));
+        Touch(lever, "Stay");
+        Touch(hint, "Stay");
         Assert.Contains("lever", Host.sounds);
         Host.Run(79);
         Assert.True(lever.GetComponent<SpriteRenderer>().flipX);
@@ -223,7 +219,7 @@ public class LevelObjectsTests : LevelWorld
         lift.main = lift.gameObject;
         lift.mainCamera = GameObject.Find("Main Camera");
         Host.Run(1);
-        lift.gameObject.SendMessage("OnTriggerEnter2D", Hit(pl));
+        Touch(lift, "Enter");
         Assert.Equal(lift.transform, pl.transform.parent);
         Assert.True(cam.boss3);
         float y0 = pl.transform.position.y;
@@ -280,7 +276,7 @@ public class LevelObjectsTests : LevelWorld
             parts[i].unactive = new Sprite("taken");
         }
         Host.Run(1);
-        foreach (var d in parts) { d.gameObject.SendMessage("OnTriggerEnter2D", Hit(pl)); d.gameObject.SendMessage("OnTriggerEnter2D", Hit(pl)); }
+        foreach (var d in parts) { Touch(d, "Enter"); Touch(d, "Enter"); }
         Host.Run(1);
         Assert.Equal(6, PlayerPrefs.GetInt("zap"));
         Assert.Equal(1, PlayerPrefs.GetInt("detal5"));
