@@ -5,11 +5,6 @@ using UnityEngine;
 /// </summary>
 public class robot : enemy
 {
-    void Start()
-    {
-        
-    }
-
     void Update()
     {
         patrul_robot();
