@@ -6,9 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
     [System.Flags]
     public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3, FreezeRotation = 4, FreezeAll = 7 }
 
@@ -18,22 +16,13 @@ namespace UnityEngine
         public Vector2 velocity;
         public float angularVelocity;
         public float gravityScale = 1;
-        public float mass = 1;
-        public RigidbodyType2D bodyType;
         public RigidbodyConstraints2D constraints;
-        public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
 
-        /// <summary>A force acts for one fixed step: velocity changes by force / mass * 0.02; an impulse by impulse / mass.</summary>
-        public void AddForce(Vector2 force) => AddForce(force, ForceMode2D.Force);
-        public void AddForce(Vector2 force, ForceMode2D mode)
-        {
-            if (bodyType != RigidbodyType2D.Dynamic) return;
-            velocity += force / (mass <= 0 ? 1 : mass) * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1);
-        }
+        /// <summary>A force acts for one fixed step on a body of mass 1: velocity changes by force * 0.02.</summary>
+        public void AddForce(Vector2 force) => velocity += force * Time.fixedDeltaTime;
 
         internal void Step(float dt)
         {
-            if (bodyType == RigidbodyType2D.Static) return;
             var v = velocity;
             if ((constraints & RigidbodyConstraints2D.FreezePositionX) != 0) v.x = 0;
             if ((constraints & RigidbodyConstraints2D.FreezePositionY) != 0) v.y = 0;
@@ -61,7 +50,6 @@ namespace UnityEngine
     {
         public bool isTrigger;
         public Vector2 offset;
-        public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
         /// <summary>The world box the collider covers, for Linecast.</summary>
         internal virtual (Vector2 min, Vector2 max) Box()
         {
@@ -78,7 +66,7 @@ namespace UnityEngine
         {
             var s = transform.lossyScale;
             var c = (Vector2)transform.position + new Vector2(offset.x * s.x, offset.y * s.y);
-            var h = new Vector2(Mathf.Abs(size.x * s.x) / 2, Mathf.Abs(size.y * s.y) / 2);
+            var h = new Vector2(System.Math.Abs(size.x * s.x) / 2, System.Math.Abs(size.y * s.y) / 2);
             return (c - h, c + h);
         }
     }
@@ -95,7 +83,7 @@ namespace UnityEngine
     {
         public Collider2D collider;
         public Vector2 point;
-        public float fraction;
+        internal float fraction;
         public Transform transform => collider?.transform;
         public static implicit operator bool(RaycastHit2D h) => h.collider != null;
     }
@@ -124,7 +112,7 @@ namespace UnityEngine
             for (int axis = 0; axis < 2; axis++)
             {
                 float o = axis == 0 ? p.x : p.y, v = axis == 0 ? d.x : d.y, lo = axis == 0 ? min.x : min.y, hi = axis == 0 ? max.x : max.y;
-                if (Mathf.Abs(v) < 1e-9f) { if (o < lo || o > hi) return false; continue; }
+                if (System.Math.Abs(v) < 1e-9f) { if (o < lo || o > hi) return false; continue; }
                 float a = (lo - o) / v, b = (hi - o) / v;
                 if (a > b) (a, b) = (b, a);
                 t0 = System.Math.Max(t0, a); t1 = System.Math.Min(t1, b);
@@ -190,13 +178,11 @@ namespace UnityEngine
         public bool isPlaying => until >= 0 && (Time.time < until || loop);
         public void Play() { until = Time.time + (clip?.length ?? 0); UnityStandIn.Host.sounds.Add(clip?.name); }
         public void Stop() => until = -1;
-        public void Pause() => until = -1;
         public void PlayOneShot(AudioClip c)
         {
             until = System.Math.Max(until, Time.time + (c?.length ?? 0));
             UnityStandIn.Host.sounds.Add(c?.name);
         }
-        public void PlayOneShot(AudioClip c, float volumeScale) => PlayOneShot(c);
     }
 
     /// <summary>Records the state it is told to play; GetCurrentAnimatorStateInfo(0).IsName reads it.</summary>
@@ -205,8 +191,6 @@ namespace UnityEngine
         public string state = "";
         public float speed = 1;
         public void Play(string stateName) => state = stateName;
-        public void Play(string stateName, int layer) => state = stateName;
-        public void Play(string stateName, int layer, float normalizedTime) => state = stateName;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
     }
 

@@ -14,11 +14,10 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float time;
-        public static float fixedTime;
         public static float fixedDeltaTime = 0.02f;
         /// <summary>Each frame lasts 0.02 s of real time, scaled by timeScale.</summary>
         public static float deltaTime => 0.02f * timeScale;
-        internal static void Reset() { timeScale = 1; time = 0; fixedTime = 0; fixedDeltaTime = 0.02f; }
+        internal static void Reset() { timeScale = 1; time = 0; fixedDeltaTime = 0.02f; }
     }
 
     public enum KeyCode
@@ -65,16 +64,12 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => store[key] = value;
         public static void SetFloat(string key, float value) => store[key] = value;
         public static void SetString(string key, string value) => store[key] = value;
-        public static int GetInt(string key) => GetInt(key, 0);
-        public static int GetInt(string key, int defaultValue) => store.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0);
-        public static float GetFloat(string key, float defaultValue) => store.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-        public static string GetString(string key) => GetString(key, "");
-        public static string GetString(string key, string defaultValue) => store.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
+        public static int GetInt(string key) => store.TryGetValue(key, out var v) && v is int i ? i : 0;
+        public static float GetFloat(string key) => store.TryGetValue(key, out var v) && v is float f ? f : 0;
+        public static string GetString(string key) => store.TryGetValue(key, out var v) && v is string s ? s : "";
         public static bool HasKey(string key) => store.ContainsKey(key);
         public static void DeleteKey(string key) => store.Remove(key);
         public static void DeleteAll() => store.Clear();
-        public static void Save() { }
     }
 
     public static class Application

@@ -21,7 +21,7 @@ namespace UnityStandIn
         static object pendingScene;
         static float fixedAccumulator;
 
-        class Invocation { public MonoBehaviour target; public string method; public float due, repeat; }
+        class Invocation { public MonoBehaviour target; public string method; public float due; }
 
         // ---- what was recorded ----
         /// <summary>The active scene's name, or its build index as text when it was loaded by index.</summary>
@@ -89,7 +89,6 @@ namespace UnityStandIn
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Each("FixedUpdate");
                 foreach (var rb in Live<Rigidbody2D>()) rb.Step(Time.fixedDeltaTime);
-                Time.fixedTime += Time.fixedDeltaTime;
             }
             Starts();
             Each("Update");
@@ -98,9 +97,8 @@ namespace UnityStandIn
             foreach (var inv in invokes.ToList())
             {
                 if (!invokes.Contains(inv) || inv.due > Time.time + 1e-5f) continue;
-                if (inv.repeat >= 0) inv.due += Math.Max(inv.repeat, 1e-4f); else invokes.Remove(inv);
-                if (!inv.target) { invokes.Remove(inv); continue; }
-                Call(inv.target, inv.method);
+                invokes.Remove(inv);
+                if (inv.target) Call(inv.target, inv.method);
             }
             foreach (var d in toDestroy.ToList())
             {
@@ -234,11 +232,8 @@ namespace UnityStandIn
             invokes.RemoveAll(i => ReferenceEquals(i.target, c));
         }
 
-        internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat) =>
-            invokes.Add(new Invocation { target = mb, method = method, due = Time.time + time, repeat = repeat });
-        internal static void CancelInvoke(MonoBehaviour mb, string method) =>
-            invokes.RemoveAll(i => ReferenceEquals(i.target, mb) && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour mb, string method) => invokes.Any(i => ReferenceEquals(i.target, mb) && i.method == method);
+        internal static void AddInvoke(MonoBehaviour mb, string method, float time) =>
+            invokes.Add(new Invocation { target = mb, method = method, due = Time.time + time });
 
         internal static void LoadScene(object nameOrIndex) => pendingScene = nameOrIndex;
 
@@ -261,7 +256,7 @@ namespace UnityStandIn
 
         static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
         {
-            var g = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+            var g = new GameObject(src.name) { tag = src.tag };
             g.activeSelf_ = src.activeSelf_;
             map[src] = g; map[src.transform] = g.transform;
             g.transform.localPosition = src.transform.localPosition;
@@ -292,7 +287,7 @@ namespace UnityStandIn
             for (var t = src.GetType(); t != null && t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (script && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (script && !f.IsPublic) continue;
                     if (f.IsInitOnly || f.Name == "gameObject_") continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }

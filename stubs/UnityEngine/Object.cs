@@ -31,7 +31,6 @@ namespace UnityEngine
             if (obj is null) return;
             UnityStandIn.Host.ScheduleDestroy(obj, t);
         }
-        public static void DestroyImmediate(Object obj) => UnityStandIn.Host.DestroyNow(obj);
 
         public static T Instantiate<T>(T original) where T : Object => (T)UnityStandIn.Host.Clone(original, null, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -51,7 +50,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelf_ = true;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -89,17 +87,11 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
-        public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>() => transform.GetComponentsInChildren<T>();
-
-        public bool CompareTag(string t) => tag == t;
-
         public void SendMessage(string methodName) => UnityStandIn.Host.Send(this, methodName, null, false);
         public void SendMessage(string methodName, object value) => UnityStandIn.Host.Send(this, methodName, value, true);
 
         /// <summary>The first active object of that name; a path "a/b" walks down from a root.</summary>
         public static GameObject Find(string name) => UnityStandIn.Host.Find(name);
-        public static GameObject FindGameObjectWithTag(string tag) => UnityStandIn.Host.Objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
     }
 
     public class Component : Object
@@ -110,30 +102,6 @@ namespace UnityEngine
         public override string name { get => gameObject_.name; set => gameObject_.name = value; }
         public string tag { get => gameObject_.tag; set => gameObject_.tag = value; }
         public T GetComponent<T>() => gameObject_.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject_.GetComponent(type);
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-        public T[] GetComponentsInChildren<T>()
-        {
-            var list = new List<T>();
-            void walk(Transform t)
-            {
-                if (!t.gameObject.activeInHierarchy) return;
-                list.AddRange(t.gameObject.components.Where(c => !c.destroyed).OfType<T>());
-                foreach (var ch in t.children.ToArray()) walk(ch);
-            }
-            walk(transform);
-            return list.ToArray();
-        }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent)
-            {
-                var c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default;
-        }
-        public bool CompareTag(string t) => gameObject_.tag == t;
         public void SendMessage(string methodName, object value) => gameObject_.SendMessage(methodName, value);
     }
 
@@ -156,11 +124,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public void Invoke(string methodName, float time) => UnityStandIn.Host.AddInvoke(this, methodName, time, -1);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => UnityStandIn.Host.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => UnityStandIn.Host.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => UnityStandIn.Host.CancelInvoke(this, methodName);
-        public bool IsInvoking(string methodName) => UnityStandIn.Host.IsInvoking(this, methodName);
+        public void Invoke(string methodName, float time) => UnityStandIn.Host.AddInvoke(this, methodName, time);
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -168,17 +132,8 @@ namespace UnityEngine
     {
         public static readonly List<string> logged = new List<string>();
         public static void Log(object message) => logged.Add(message?.ToString());
-        public static void LogError(object message) => logged.Add(message?.ToString());
-        public static void LogWarning(object message) => logged.Add(message?.ToString());
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
     public class PropertyAttribute : Attribute { }
     public class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
-    public class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
-    public class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Class)]
-    public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 }

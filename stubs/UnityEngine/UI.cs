@@ -22,7 +22,6 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
     }
 
     public class Slider : Behaviour
@@ -64,14 +63,13 @@ namespace UnityEngine.Video
         public double length = 1;
     }
 
-    /// <summary>Plays its clip for the clip's length of game time; nothing is shown. With playOnAwake (Unity's
-    /// default) it starts when its object does, and a clip set while playing starts over.</summary>
+    /// <summary>Plays its clip for the clip's length of game time; nothing is shown. As with Unity's default
+    /// playOnAwake, it starts when its object does, and a clip set while playing starts over.</summary>
     public class VideoPlayer : Behaviour
     {
         VideoClip _clip;
-        public bool playOnAwake = true;
         public VideoClip clip { get => _clip; set { _clip = value; if (until >= 0) Play(); } }
-        internal void Awake() { if (playOnAwake) Play(); }
+        internal void Awake() => Play();
         float until = -1;
         public bool isPlaying => until >= 0 && Time.time < until;
         public void Play() => until = Time.time + (float)(clip?.length ?? 0);

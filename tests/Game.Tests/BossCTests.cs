@@ -17,7 +17,7 @@ public class BossCTests : World
     }
     static string Anim(Component c) => c.GetComponent<Animator>().state;
     static string Anim(GameObject g) => g.GetComponent<Animator>().state;
-    static void Secs(float s) => Host.Run(Mathf.RoundToInt(s / 0.02f));
+    static void Secs(float s) => Host.Run((int)System.Math.Round(s / 0.02f));
     static void Until(Func<bool> done) { for (int i = 0; i < 1000 && !done(); i++) Host.Run(1); Assert.True(done()); }
     static void Walk(Func<bool> there) { Host.Press("d"); Until(there); Host.Release("d"); }
     static void Hit(Component c, string tag = "bullet") => c.gameObject.SendMessage("OnTriggerEnter2D", Touching(tag, tag));

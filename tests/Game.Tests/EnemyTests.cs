@@ -80,7 +80,7 @@ public class EnemyTests : World
         Assert.Contains("hello", Host.sounds);
         Hit(bot);
         Host.Run(1);
-        Assert.Equal(Color.red, bot.GetComponent<SpriteRenderer>().color);
+        Assert.Equal(new Color(1, 0, 0, 1), bot.GetComponent<SpriteRenderer>().color);
         Assert.Equal(2f / 3, bar.transform.localScale.x, 4);
         Hit(bot, 2);
         Random.InitState(0);                                            // its draw of 0..6 comes out 5: above 3 drops a coin
@@ -265,7 +265,7 @@ public class EnemyTests : World
         var chipBody = chip.GetComponent<Rigidbody2D>();
         float up = chipBody.velocity.y;
         Assert.True(up >= 2);                                           // thrown up with 100..200
-        Assert.True(Mathf.Abs(blaster.exp_pos.position.x - 70) <= 2 && Mathf.Abs(blaster.exp_pos.position.y) <= 1);
+        Assert.True(System.Math.Abs(blaster.exp_pos.position.x - 70) <= 2 && System.Math.Abs(blaster.exp_pos.position.y) <= 1);
         blaster.gameObject.SendMessage("boom");
         Assert.Equal(blaster.exp_pos.position, GameObject.Find("spark(Clone)").transform.position);
 
@@ -313,7 +313,7 @@ public class EnemyTests : World
         Assert.Equal("attack", tongue.GetComponent<Animator>().state);
         Hit(tip, 24);
         Host.Run(1);
-        Assert.True(tongue.life && tongue.GetComponent<SpriteRenderer>().color == Color.red);
+        Assert.True(tongue.life && tongue.GetComponent<SpriteRenderer>().color == new Color(1, 0, 0, 1));
         Hit(tip);
         Host.Run(1);
         Assert.False(tongue.life);

@@ -259,7 +259,7 @@ public class LevelObjectsTests : LevelWorld
         com.spr = new[] { new Sprite("pic0") };
         com.img = Level.Make("pic", null, typeof(Image)).GetComponent<Image>();
         com.tht = Level.Make("caption", null, typeof(Text)).GetComponent<Text>();
-        com.img.color = com.tht.color = Color.clear;
+        com.img.color = com.tht.color = new Color(0, 0, 0, 0);
         return com;
     }
 

@@ -76,7 +76,7 @@ public class LevelSceneryTests : LevelWorld
         road.Speed = 5;
         var top = Level.Make("move_top").AddComponent<move_top>();
         var sign = Level.Make("gunHistory", null, typeof(SpriteRenderer)).AddComponent<gunHistory>();
-        sign.GetComponent<SpriteRenderer>().color = Color.clear;
+        sign.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
         var near = Level.Make("hide").AddComponent<CameraHide>();
         near.part = Level.Make("part", near.transform);
         near.transform.position = new Vector3(40, 0, 0);
