@@ -26,8 +26,8 @@ namespace Steamworks
     {
         /// <summary>Achievement names set so far, in order.</summary>
         public static readonly List<string> achievements = new List<string>();
-        public static int stores;
         public static bool SetAchievement(string name) { achievements.Add(name); return true; }
-        public static bool StoreStats() { stores++; return true; }
+        /// <summary>Sends nothing: there is no Steam to store the stats with.</summary>
+        public static bool StoreStats() => true;
     }
 }

@@ -60,7 +60,7 @@ namespace UnityStandIn
             held.Clear(); down.Clear(); up.Clear(); downNext.Clear(); upNext.Clear(); axes.Clear(); inputString = inputStringNext = "";
             joysticks = new string[0]; mousePosition = Vector3.zero;
             Time.Reset(); PlayerPrefs.DeleteAll(); Screen.Reset(); Cursor.visible = true; QualitySettings.vSyncCount = 1;
-            Camera.main_ = null; Debug.logged.Clear(); UnityEngine.Random.InitState(1);
+            Camera.main_ = null; UnityEngine.Random.InitState(1);
             Steamworks.SteamUserStats.achievements.Clear();
         }
 

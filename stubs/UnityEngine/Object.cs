@@ -128,10 +128,10 @@ namespace UnityEngine
         public static void print(object message) => Debug.Log(message);
     }
 
+    /// <summary>Logging goes nowhere: there is no console to show it.</summary>
     public static class Debug
     {
-        public static readonly List<string> logged = new List<string>();
-        public static void Log(object message) => logged.Add(message?.ToString());
+        public static void Log(object message) { }
     }
 
     public class PropertyAttribute : Attribute { }
