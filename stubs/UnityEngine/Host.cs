@@ -116,7 +116,7 @@ namespace UnityStandIn
         }
 
         static IEnumerable<T> Live<T>() where T : Component =>
-            objects.Where(g => !g.destroyed && InScene(g) && g.activeInHierarchy).SelectMany(g => g.components.ToList()).OfType<T>()
+            objects.Where(g => InScene(g) && g.activeInHierarchy).SelectMany(g => g.components.ToList()).OfType<T>()
                    .Where(c => !c.destroyed && (!(c is Behaviour b) || b.enabled)).ToList();
 
         static void Starts()
@@ -264,10 +264,7 @@ namespace UnityStandIn
             g.transform.localScale = src.transform.localScale;
             foreach (var c in src.components.Skip(1).Where(c => !c.destroyed))
             {
-                var copy = c.GetType().Namespace?.StartsWith("UnityEngine") == true
-                    ? (Component)c.ShallowCopy()
-                    : (Component)Activator.CreateInstance(c.GetType());
-                copy.destroyed = false;
+                var copy = (Component)Activator.CreateInstance(c.GetType());
                 copy.gameObject_ = g;
                 g.components.Add(copy);
                 map[c] = copy;

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -41,8 +40,6 @@ namespace UnityEngine
             => (T)UnityStandIn.Host.Clone(original, null, null, parent);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
             => UnityStandIn.Host.Clone(original, position, rotation, null);
-
-        internal Object ShallowCopy() => (Object)MemberwiseClone();
     }
 
     public sealed class GameObject : Object
