@@ -231,7 +231,7 @@ public class batary : MonoBehaviour
 
             transform.parent.GetComponent<batary>().life = false;
 
-            fight = false;
+            transform.parent.GetComponent<batary>().fight = false;
 
             GetComponent<Animator>().Play("gener_dead");
             GameObject.Find("camera").GetComponent<camera>().boss3 = false;

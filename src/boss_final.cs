@@ -345,20 +345,19 @@ public class boss_final : boss_class
             if (stay == true)
             {
                 // Every third idle phase (scicles >= 2) teleports player, boss parent and camera
-                // at tick 60. numberGlava cycles 0, 1, 2, 0; the checks run 2, 1, 0 in that order
-                // so a value bumped in one block is not handled again by a later block in the same
-                // tick.
+                // at tick 60. numberGlava cycles 0, 1, 2, 0; the checks are chained with else so a
+                // value changed in one block is not handled again by a later block in the same tick.
                 if(stay_timer == 60 && scicles >= 2)
                 {
                     if(numberGlava == 2)
                     {
                         this.player.transform.position = new Vector2(glava3POS1.transform.position.x, glava3POS1.transform.position.y);
-                        transform.parent.transform.position = new Vector2(glava1POS.transform.position.x, glava1POS.transform.position.y);
+                        transform.parent.transform.position = new Vector2(glava3POS.transform.position.x, glava3POS.transform.position.y);
                         cam.transform.position = new Vector2(cam_pos.transform.position.x, cam_pos.transform.position.y);
                         numberGlava = 0;
                     }
 
-                    if(numberGlava == 1)
+                    else if(numberGlava == 1)
                     {
                         this.player.transform.position = new Vector2(glava2POS1.transform.position.x, glava2POS1.transform.position.y);
                         transform.parent.transform.position = new Vector2(glava2POS.transform.position.x, glava2POS.transform.position.y);
@@ -366,7 +365,7 @@ public class boss_final : boss_class
                         numberGlava++;
                     }
 
-                    if(numberGlava == 0)
+                    else if(numberGlava == 0)
                     {
                         this.player.transform.position = new Vector2(glava1POS1.transform.position.x, glava1POS1.transform.position.y);
                         transform.parent.transform.position = new Vector2(glava1POS.transform.position.x, glava1POS.transform.position.y);

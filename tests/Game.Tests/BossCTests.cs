@@ -347,14 +347,17 @@ public class BossCTests : World
             Until(() => b.number_attack == 0);
             Assert.Equal("run3", Anim(b));
         }
-        Round();
-        Assert.Equal(1, b.scicles);
-        Round();
-        Assert.Equal("darkGO", Anim(b.dark));
-        Host.Run(61);                                                // the arena changes
+        foreach (var arena in new[] { 300, 400, 500, 300 })         // the arenas change: 1, 2, 3, then 1 again
+        {
+            Round();
+            Assert.Equal(1, b.scicles);
+            Round();
+            Assert.Equal("darkGO", Anim(b.dark));
+            Host.Run(61);
+            Assert.Equal(arena - 10, pl.transform.position.x);
+            Assert.Equal(arena, root.transform.position.x);
+        }
         Assert.Equal(1, b.numberGlava);
-        Assert.Equal(290, pl.transform.position.x);
-        Assert.Equal(300, root.transform.position.x);
 
         Hit(b); Hit(b);
         Host.Run(2);

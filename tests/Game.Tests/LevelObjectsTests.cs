@@ -235,6 +235,9 @@ public class LevelObjectsTests : LevelWorld
         gen.main = true;
         gen.wall1 = Level.Make("wall1");
         gen.wall2 = Level.Make("wall2");
+        gen.squad_left = Host.Prefab("squad_left");
+        gen.squad_right = Host.Prefab("squad_right");
+        gen.left_pos = gen.right_pos = gen.transform;
         batary Battery(string name, float bar)
         {
             var b = Level.Make(name, gen.transform, typeof(AudioSource), typeof(Animator), typeof(SpriteRenderer)).AddComponent<batary>();
@@ -303,6 +306,8 @@ public class LevelObjectsTests : LevelWorld
         Assert.NotNull(GameObject.Find("grad(Clone)"));
         Host.Run(100);
         Assert.False(com);
+        Host.Run(1000);                                              // the fight is over: no squad comes
+        Assert.Null(GameObject.Find("squad_left(Clone)") ?? GameObject.Find("squad_right(Clone)"));
     }
 
     [Fact]
