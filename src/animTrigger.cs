@@ -18,6 +18,7 @@ public class animTrigger : MonoBehaviour
     bool agree = false;
     public AudioClip audioClip;
     public bool key = false;
+    bool press;
     // Start is called before the first frame update
     void Start()
     {
@@ -27,10 +28,13 @@ public class animTrigger : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        // The press is read every frame and kept for the next trigger stay, which only comes
+        // with a physics step.
+        if (Input.GetKeyDown(KeyCode.E)) press = true;
     }
     void OnTriggerEnter2D(Collider2D collision)
     {
+        if (collision.gameObject.tag == "Player") press = false;
         if (restor == false)
         {
             if (collision.gameObject.tag == "Player" && agree == false)
@@ -106,12 +110,12 @@ public class animTrigger : MonoBehaviour
     void OnTriggerStay2D(Collider2D collision)
     {
 
-        // GetKeyDown is checked inside trigger stay, so a press can be missed on frames without a
-        // stay callback.
-        if(collision.gameObject.tag == "Player" && animGo.GetComponent<AudioSource>() && animGo.GetComponent<lift_key>() && Input.GetKeyDown(KeyCode.E))
+        // A press made since the last stay plays the lever's sound.
+        if(collision.gameObject.tag == "Player" && animGo.GetComponent<AudioSource>() && animGo.GetComponent<lift_key>() && press)
         {
             animGo.GetComponent<AudioSource>().PlayOneShot(audioClip);
         }
+        if (collision.gameObject.tag == "Player") press = false;
 
     }
 }

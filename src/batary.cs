@@ -135,9 +135,9 @@ public class batary : MonoBehaviour
             {
                 hp_hud.gameObject.active = true;
 
-                // A child dies when its bar reaches zero. Each hit removes 0.025 from the bar's
-                // scale, so 40 hits take a bar from scale 1 to zero.
-                if(hp_hud.transform.localScale.x <= 0)
+                // A child dies once, when its bar reaches zero. Each hit removes 0.025 from the
+                // bar's scale, so 40 hits take a bar from scale 1 to zero.
+                if(hp_hud.transform.localScale.x <= 0 && life)
                 {
                     anim.Play("batterey_dead");
 

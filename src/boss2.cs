@@ -78,6 +78,7 @@ public class boss2 : boss_class
     public AudioClip bombAS;
 
     bool vilez = false;
+    bool space;
     langSystem lng = new langSystem();
     boss_class bossClass = new boss_class();
     public Transform startPos;
@@ -91,6 +92,12 @@ public class boss2 : boss_class
         player_obj = GameObject.Find("player(Clone)");
         pl = player_obj.GetComponent<player>();
         player = player_obj.GetComponent<Transform>();
+    }
+
+    private void Update()
+    {
+        // The press is read every frame and kept for the next physics step.
+        if (Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.JoystickButton3)) space = true;
     }
 
     private void FixedUpdate()
@@ -134,7 +141,7 @@ public class boss2 : boss_class
 
         // Fight starts only after the emerge animation has finished (vilez, set in
         // sverlo_off_konec) and createdd is set.
-        if ((Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.JoystickButton3)) && dialog_true == false && fight == false && createdd==true && vilez==true)
+        if (space && dialog_true == false && fight == false && createdd==true && vilez==true)
         {
             fight = true;
             Destroy(GameObject.Find("dialog(Clone)"));
@@ -142,6 +149,7 @@ public class boss2 : boss_class
             attak1 = true;
             go1 = true;
         }
+        space = false;
 
         if (fight && life)
         {

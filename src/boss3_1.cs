@@ -125,8 +125,9 @@ public class boss3_1 : MonoBehaviour
                 anim.Play("Walk1");
             }
 
-            // go_dialog must already be set so the stop only happens after the walk-in started.
-            if (gameObject.transform.position.x >= point_fight.transform.position.x && fight == false && go_dialog == true)
+            // go_dialog must already be set so the stop only happens after the walk-in started,
+            // and end clear so the second phase's walk does not stop here again.
+            if (gameObject.transform.position.x >= point_fight.transform.position.x && fight == false && go_dialog == true && end == false)
             {
                 rb.velocity = new Vector2(0, rb.velocity.y);
                 fight = true;
@@ -229,9 +230,8 @@ public class boss3_1 : MonoBehaviour
                     cd_timer = 0;
                 }
 
-                // After three shots (counted 0, 1, 2) the spider backs off, so the -5 degree shot
-                // is reached only if go_back is delayed.
-                if (collwo_shot >= 3 && go == false)
+                // After four shots (counted 0 to 3, one for each angle) the spider backs off.
+                if (collwo_shot >= 4 && go == false)
                 {
                     go_back = true;
                 }

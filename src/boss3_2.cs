@@ -109,9 +109,8 @@ public class boss3_2 : boss_class
                 {
                     rb.velocity = new Vector2(-speed, rb.velocity.y);
                 }
-                // Checked every frame without a go_second guard, so staying at or left of
-                // second_pos keeps it turned toward first_pos.
-                if (gameObject.transform.position.x <= second_pos.transform.position.x)
+                // Only the sweep toward second_pos turns it back, so each arrival counts once.
+                if (gameObject.transform.position.x <= second_pos.transform.position.x && go_second == true)
                 {
                     go_first = true;
                     go_second = false;

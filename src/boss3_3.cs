@@ -128,10 +128,10 @@ public class boss3_3 : boss_class
             dron();
         }
 
-        // Space or joystick button 3 starts the fight, but only after agree_fight is set.
+        // Space or joystick button 3 starts the fight, but only after agree_fight is set and once.
         if (Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.JoystickButton3))
         {
-            if (agree_fight == true)
+            if (agree_fight == true && fight == false)
             {
                 slider = true;
                 fight = true;

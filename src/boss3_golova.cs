@@ -50,8 +50,8 @@ public class boss3_golova : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        // The head takes bullets only when both arms have hp at or below zero.
-        if (collision.gameObject.tag == "bullet" && transform.parent.GetComponent<boss3_3>().ruka.GetComponent<boss3_3_ruka>().hp <= 0 && transform.parent.GetComponent<boss3_3>().ruka2.GetComponent<boss3_3_ruka>().hp <= 0)
+        // The head takes bullets only while it has hp and both arms have hp at or below zero.
+        if (collision.gameObject.tag == "bullet" && hp > 0 && transform.parent.GetComponent<boss3_3>().ruka.GetComponent<boss3_3_ruka>().hp <= 0 && transform.parent.GetComponent<boss3_3>().ruka2.GetComponent<boss3_3_ruka>().hp <= 0)
         {
             Instantiate(krov, collision.transform.position, Quaternion.identity);
             damage_tiimer = true;

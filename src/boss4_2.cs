@@ -77,10 +77,10 @@ public class boss4_2 : boss_class
                 anim.Play("BosM-1Golova-Yazik");
                 attack1 = false;
             }
-            if (!attack1)
+            if (!attack1 && !attack2 && !attack3)
             { attack1_int++; }
             // At 150 frames the head goes back to idle; at 300 the hazard attack starts, so one
-            // tongue cycle takes 300 frames.
+            // tongue cycle takes 300 frames. The count waits while attacks 2 and 3 run.
             if (attack1_int >= 150) { anim.Play("BosM-1Golova"); }
             if (attack1_int >= 300) { attack2 = true; attack1_int = 0; }
 

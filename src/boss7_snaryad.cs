@@ -56,11 +56,12 @@ public class boss7_snaryad : MonoBehaviour
 
 
     /// <summary>
-    /// Big missiles shake the camera however they are destroyed, including at scene unload.
+    /// Big missiles shake the camera however they are destroyed, while the camera is still there
+    /// (at scene unload it may be gone first).
     /// </summary>
     void OnDestroy()
     {
-        if (big) { GameObject.Find("Main Camera").GetComponent<Animator>().Play("shake"); }
+        if (big && GameObject.Find("Main Camera")) { GameObject.Find("Main Camera").GetComponent<Animator>().Play("shake"); }
     }
 
 }

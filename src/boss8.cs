@@ -219,6 +219,7 @@ public class boss8 : boss_class
                     attack3_cd = 0;
                     start1 = false;
                     attack3_collwo = 0;
+                    a3 = false;
                     anim.Play("idle1");
                 }
             }
@@ -276,14 +277,13 @@ public class boss8 : boss_class
             dead(dead_AS);
             life = false;
             sl.GetComponent<Animator>().Play("go_top");
+            Recive();
         }
         if (!life)
         {
             GameObject.Find("Main Camera").GetComponent<Animator>().Play("end_shake");
-            // Alpha drops 0.01 a frame after death, but Recive then sets the colour fully opaque
-            // each frame.
-            spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, spriteRenderer.color.a - 0.01f);
-            Recive();
+            // Alpha drops 0.01 a frame after death, from fully opaque, so the body fades out.
+            spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, Mathf.Clamp01(spriteRenderer.color.a) - 0.01f);
         }
 
         boom_pos.transform.position = new Vector2(transform.position.x + UnityEngine.Random.Range(-3, 3), transform.position.y + UnityEngine.Random.Range(-1, 3));

@@ -20,7 +20,7 @@ public class boss_hit_box : MonoBehaviour
     {
         if(other.tag == "bullet" && bs.fight == true)
         {
-            Instantiate(kuski, other.transform.position, Quaternion.Euler(0, 0, other.transform.localRotation.z + 90));
+            Instantiate(kuski, other.transform.position, Quaternion.Euler(0, 0, other.transform.localRotation.eulerAngles.z + 90));
 
             bs.damage_tiimer = true;
             bs.hp--;

@@ -141,7 +141,7 @@ public class boss_scorp : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D collision)
     {
         
-        if (collision.gameObject.tag == "bullet" && fight)
+        if (collision.gameObject.tag == "bullet" && fight && life)
         {
             hp -= 1;
             damage_tiimer = true;

@@ -106,9 +106,9 @@ public class bullet : MonoBehaviour {
 			}
 		}
 		// Rockets are killed by clearing life, which lets the explosion spawn here before
-		// destruction.
+		// destruction; an enemy rocket's comes from OnDestroy.
 		if (life==false) {
-			if (boom) {
+			if (boom && (player_rocket || !rocket)) {
 				Instantiate(missle, position.position, transform.rotation);
 			}
 			Destroy(gameObject);

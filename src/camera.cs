@@ -112,9 +112,9 @@ public class camera : MonoBehaviour {
 			}
 		}
 		// Door pan: the camera moves to the door, holds for 80 fixed steps within ±0.5 on x, then
-		// returns to the target.
+		// returns to the target. The camera keeps its own depth on the way to the door.
 		if (check_door && timer_door < 80) {
-			transform.position = Vector2.Lerp(transform.position, door.transform.position, Time.deltaTime * (speed + 2.5f));
+			transform.position = Vector3.Lerp(transform.position, new Vector3(door.transform.position.x, door.transform.position.y, transform.position.z), Time.deltaTime * (speed + 2.5f));
 			go = true;
 		}
 		if (go) {
@@ -123,14 +123,14 @@ public class camera : MonoBehaviour {
 			}
 		}
 		if (timer_door >= 80) {
-			transform.position = Vector2.Lerp(transform.position, target.transform.position, Time.deltaTime * (speed + 2.5f));
+			transform.position = Vector3.Lerp(transform.position, target.transform.position, Time.deltaTime * (speed + 2.5f));
 			if (transform.position.x > target.transform.position.x - 0.5f && transform.position.x < target.transform.position.x + 0.5f 
 			    && transform.position.y > target.transform.position.y - 0.5f && transform.position.y < target.transform.position.y + 0.5f) {
 				check_door = false;
 				timer_door = 0;
 				// Once within ±0.5 on both axes, it snaps and gives control back to normal
 				// following.
-				transform.position = new Vector2(target.transform.position.x, target.transform.position.y);
+				transform.position = target.transform.position;
 			}
 			go = false;
 		}

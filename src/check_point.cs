@@ -72,7 +72,7 @@ public class check_point : MonoBehaviour {
 			if (PlayerPrefs.HasKey("checkk")) {
 				number = PlayerPrefs.GetInt("checkk");
 			}
-			PlayerPrefs.SetInt("checkk", number_of_point);
+			if (number <= number_of_point) PlayerPrefs.SetInt("checkk", number_of_point);
 			number = PlayerPrefs.GetInt("checkk");
 			if (!active && number <= number_of_point) {
 				checkImg.Play("goOpen");

@@ -53,7 +53,8 @@ public class detal_com : MonoBehaviour
                 Destroy(this.gameObject);
             }
         }
-        PlayerPrefs.SetInt("wasCreated", 1);
+        // Only a run that plays the cutscene marks it, so a skipped run below six parts does not.
+        if (PlayerPrefs.GetInt("zap") >= 6) PlayerPrefs.SetInt("wasCreated", 1);
         lng.LangLoad();
         cl = GetComponent<Image>();
         // number_pic indexes spr and must stay below its length; number indexes the caption arrays

@@ -111,7 +111,7 @@ public class enemy : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-        if (robot_pushka)
+        if (robot_pushka && life)
         {
             // The player is inside a box 15 units to the left and 15 units up or down. The x
             // bounds are strict, so a player at exactly the same x matches neither side box.

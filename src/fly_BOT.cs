@@ -335,7 +335,7 @@ public class fly_bot : MonoBehaviour
 
     /// <summary>
     /// Audible window is ±max_AS horizontally and ±(max_AS-5) vertically; with max_AS 15 that is
-    /// ±15 by ±10. AS2 is unmuted here but never muted again.
+    /// ±15 by ±10; both sources are muted outside it.
     /// </summary>
     private void AS_vol_control()
     {
@@ -347,6 +347,7 @@ public class fly_bot : MonoBehaviour
         else
         {
             AS.volume = 0;
+            AS2.volume = 0;
         }
 
     }

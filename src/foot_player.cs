@@ -95,9 +95,9 @@ public class foot_player : MonoBehaviour
                 if (!pl.robot)
                 {
                     // Moving platforms resize collider_ rather than the BoxCollider2D fetched
-                    // directly in the static-platform branch.
-                    pl.collider_.offset = new Vector2(GetComponent<BoxCollider2D>().offset.x, -1.436313f);
-                    pl.collider_.size = new Vector2(GetComponent<BoxCollider2D>().size.x, 5.589554f);
+                    // directly in the static-platform branch, to the same standing values.
+                    pl.collider_.offset = new Vector2(0, -1.436313f);
+                    pl.collider_.size = new Vector2(1.712697f, 5.589554f);
                 }
                 else
                 {

@@ -140,12 +140,12 @@ public class gun : MonoBehaviour
         if (transform.localScale.y > 0) { headRight = true;rotY = 0; }
         else { rotY = 180; headRight = false; }
 
-        if (headRight && head.transform.rotation.y > 100)
+        if (headRight && head.transform.rotation.eulerAngles.y > 100)
         {
             head.transform.rotation = Quaternion.Euler(0, 0, rotHead);
         }
 
-        if (!headRight && head.transform.rotation.y < 100)
+        if (!headRight && head.transform.rotation.eulerAngles.y < 100)
         {
             head.transform.rotation = Quaternion.Euler(0, 180, rotHead);
         }

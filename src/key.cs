@@ -21,6 +21,7 @@ public class key : MonoBehaviour
     public bool ok;
     public bool ok2;
     int ok_timer;
+    bool press;
     void Start()
     {
         anim = GetComponent<Animator>();
@@ -32,6 +33,9 @@ public class key : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // The press is read every frame and kept for the next trigger stay, which only comes
+        // with a physics step.
+        if (Input.GetKeyDown(KeyCode.E) || Input.GetKeyDown(KeyCode.JoystickButton2)) press = true;
         if (ok)
         {
             ok_timer++;
@@ -50,6 +54,7 @@ public class key : MonoBehaviour
         // Hints only show while the door is still locked.
         if (collision.gameObject.tag == "Player" && !dor.GetComponent<door>().can_open)
         {
+            press = false;
             if(animGO != null)
             {
                 animGO.Play("go1");
@@ -71,7 +76,7 @@ public class key : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player" && !dor.GetComponent<door>().can_open)
         {
-            if (Input.GetKeyDown(KeyCode.E) || Input.GetKeyDown(KeyCode.JoystickButton2))
+            if (press)
             {
                 GameObject.Find("camera").GetComponent<camera>().door = dor;
                 AS.Play();
@@ -82,6 +87,7 @@ public class key : MonoBehaviour
                 // touching it after that.
                 Destroy(animGO.gameObject);
             }
+            press = false;
         }
     }
 }

@@ -33,11 +33,12 @@ public class lift : MonoBehaviour
     void FixedUpdate()
     {
         // While the camera's boss flag is set, this runs on every physics step. The lift sound
-        // fades by 0.0025 per step, and the camera source is replayed at a fixed low volume.
+        // fades by 0.0025 per step, and the camera source is started again, at a fixed low volume,
+        // whenever it has stopped.
         if (cam1.boss == true)//Если есть босс 
         {
             AS.volume -= 0.0025f;
-            camAS.Play();
+            if (!camAS.isPlaying) camAS.Play();
             camAS.volume = 0.025f;
         }
 
@@ -46,7 +47,7 @@ public class lift : MonoBehaviour
         {
             // The climb is a fixed 0.085 units per physics step. It does not depend on the frame
             // rate.
-            main.transform.Translate(0, 0.085f, Time.deltaTime);
+            main.transform.Translate(0, 0.085f, 0);
         }
 
         if (timerBool == true)//Стартуем таймер

@@ -18,6 +18,7 @@ public class lift_key : MonoBehaviour
     public bool right;
 
     bool ok;
+    bool press;
 
     void Start()
     {
@@ -27,6 +28,9 @@ public class lift_key : MonoBehaviour
 
     void Update()
     {
+        // The press is read every frame and kept for the next trigger stay, which only comes
+        // with a physics step.
+        if (Input.GetKeyDown(KeyCode.E) || Input.GetKeyDown(KeyCode.KeypadEnter)) press = true;
         // The timer counts Update frames, so the 80-frame delay depends on the frame rate.
         if (timer_top == true)
         {
@@ -70,6 +74,7 @@ public class lift_key : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player")
         {
+            press = false;
             if (e != null)
             {
                 // The ok flag lets the prompt spawn at most once every two seconds.
@@ -93,12 +98,13 @@ public class lift_key : MonoBehaviour
                 // Key presses during a countdown are ignored, so the lever cannot be pulled twice.
                 if (timer == 0)
                 {
-                    if (Input.GetKeyDown(KeyCode.E) || Input.GetKeyDown(KeyCode.KeypadEnter))
+                    if (press)
                     {
                         timer_top = true;
                         apply = true;
                     }
                 }
+                press = false;
             }
         }
     }

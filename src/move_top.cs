@@ -14,6 +14,6 @@ public class move_top : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.Translate(0, 0.005f, Time.deltaTime);
+        transform.Translate(0, 0.005f, 0);
     }
 }

@@ -57,7 +57,8 @@ public class music : MonoBehaviour
         }
         if (prom == false)
         {
-            if (cam.boss == false)
+            // Only when the track above is not already playing, so it never plays twice over.
+            if (cam.boss == false && AS.isPlaying == false)
             {
                 AS.PlayOneShot(track);
             }

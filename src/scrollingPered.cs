@@ -39,9 +39,8 @@ public class scrollingPered : MonoBehaviour
             {
                 transform.position = new Vector2(transform.position.x - raznica, transform.position.y);
             }
-            // predelX was offset by the start x, so the left limit is its negative, not start
-            // minus range.
-            if (raznica < 0 && transform.position.x > -predelX)
+            // predelX was offset by the start x, so the left limit is start minus the same range.
+            if (raznica < 0 && transform.position.x > startPos - (predelX - startPos))
             {
                 transform.position = new Vector2(transform.position.x - raznica, transform.position.y);
             }

@@ -33,10 +33,9 @@ public class steamAchiv : MonoBehaviour
 
     void Start()
     {
-        // The player must exist at Start or the next line throws; Update finds it again if it is
-        // recreated later.
+        // The player may not exist yet at Start; Update finds it once it is there.
         playerGo = GameObject.Find("player(Clone)");
-        pl = playerGo.GetComponent<player>();
+        if (playerGo != null) pl = playerGo.GetComponent<player>();
         appID = SteamUtils.GetAppID();
         m_GameID = new CGameID(SteamUtils.GetAppID());
         death = PlayerPrefs.GetInt("death");

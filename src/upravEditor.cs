@@ -77,10 +77,10 @@ public class upravEditor : MonoBehaviour
     /// </summary>
     public void selectButton(int number, string key)
     {
-        if (Input.anyKeyDown)
+        if (Input.anyKeyDown && Input.inputString.Length > 0)
         {
-            // inputString is empty for mouse buttons and most non-character keys, so the dedicated
-            // KeyCode checks below replace it for those.
+            // inputString is empty for mouse buttons and most non-character keys: those are taken
+            // only by the dedicated KeyCode checks below, or the slot keeps waiting.
             button = Input.inputString;
             
             PlayerPrefs.SetString(key, button);

@@ -47,8 +47,8 @@ public class yazikBig : MonoBehaviour
     void OnTriggerEnter2D(Collider2D collision)
     {
 
-        // Touching the player starts the attack animation again on each entry.
-        if (collision.gameObject.tag == "Player")
+        // Touching the player starts the attack animation again on each entry, while alive.
+        if (collision.gameObject.tag == "Player" && life)
         {
             anim.Play("attack");
         }

@@ -83,7 +83,7 @@ namespace UnityStandIn
             down = downNext; up = upNext; downNext = new HashSet<string>(); upNext = new HashSet<string>();
             inputString = inputStringNext; inputStringNext = "";
             Starts();
-            fixedAccumulator += Time.fixedDeltaTime * Time.timeScale;
+            fixedAccumulator += Time.deltaTime;   // a fixedDeltaTime longer than a frame leaves frames with no physics step
             while (fixedAccumulator >= Time.fixedDeltaTime - 1e-6f && Time.timeScale > 0)
             {
                 fixedAccumulator -= Time.fixedDeltaTime;

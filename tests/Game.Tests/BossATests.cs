@@ -248,12 +248,12 @@ public class BossATests : World
         walker.point_fight_start = At(5, 0); walker.point_fight = At(10, 5); walker.fire_pos = At(0, 8);
         walker.second_pos_pl = At(20, 0); walker.second_pos = At(30, 8);
 
-        // past the start point both come on; the spider walks to its point, fires a fan of 3 and backs off
+        // past the start point both come on; the spider walks to its point, fires a fan of 4 and backs off
         WalkRightUntil(() => pl.transform.position.x > 5.5f);
         Assert.True(State(spider) == "pauk_bok" && State(walker) == "Walk1");
         RunUntil(() => spider.fight && walker.fight, 300);
         Assert.True(spider.transform.parent == spider.target.transform && State(walker) == "Shoot1");
-        RunUntil(() => Count("spider_missle(Clone)") == 3, 200);
+        RunUntil(() => Count("spider_missle(Clone)") == 4, 200);
         Host.Run(5);
         Assert.True(spider.GetComponent<Rigidbody2D>().velocity.x < 0);
 
@@ -296,8 +296,8 @@ public class BossATests : World
         Host.Run(1);
         Assert.True(cam.boss && State(bar.sl_go) == "go" && bar.sl.maxValue == 300);
         RunUntil(() => b.attack1, 100);
-        RunUntil(() => b.attack2, 800);
-        Assert.True(Count("shot(Clone)") > 10 && State(b) == "Laser1");
+        RunUntil(() => b.attack2, 800);                              // three sweeps: 0 to 6, to -6, back to 6
+        Assert.True(Count("shot(Clone)") > 10 && State(b) == "Laser1" && g.transform.position.x >= 6);
 
         // the laser clip fires the beam, and the beam's end sends the boss back to its sweep
         Send(b, "fire");
@@ -306,7 +306,7 @@ public class BossATests : World
         Send(beam.transform, "fire", "fire_end");
         Host.Run(1);
         Assert.False(beam);
-        Assert.True(b.attack1 && !b.attack2 && b.go_first && !b.created && State(b) == "Walk");
+        Assert.True(b.attack1 && !b.attack2 && b.go_second && !b.created && State(b) == "Walk");
 
         Shoot(b, 100);
         Host.Run(1);
