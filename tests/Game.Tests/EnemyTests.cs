@@ -318,6 +318,8 @@ public class EnemyTests : World
         Host.Run(1);
         Assert.False(tongue.life);
         Assert.Equal("dead", tongue.GetComponent<Animator>().state);
+        tongue.gameObject.SendMessage("OnTriggerEnter2D", Touching("Player"));   // a touch after death keeps the death clip
+        Assert.Equal("dead", tongue.GetComponent<Animator>().state);
 
         var floor = Touching("platform");                                // the debris lands, bounces once, then rests
         chip.gameObject.SendMessage("OnTriggerEnter2D", floor);

@@ -62,7 +62,7 @@ public class HeroDamageTests : World
         Assert.Equal(7, GameObject.Find("Slider0").GetComponent<Slider>().value);
     }
 
-    /// <summary>A level with a checkpoint at (40, 2), as the scene holds it.</summary>
+    /// <summary>A level with a checkpoint at (40, 2) and a later one at (60, 2), as the scene holds them.</summary>
     static (player, GameObject) LevelWithCheckpoint()
     {
         var pl = Level.Hero();
@@ -71,6 +71,12 @@ public class HeroDamageTests : World
         Level.Make("checkImage", null, typeof(Animator));
         var gate = Level.Make("Vorota", null, typeof(Animator), typeof(AudioSource)).AddComponent<vorota>();
         gate.target = Level.Make("gate_target").transform;
+        var cp2 = Level.Make("check2", null, typeof(SpriteRenderer), typeof(AudioSource), typeof(BoxCollider2D)).AddComponent<check_point>();
+        cp2.transform.position = new Vector3(60, 2, 0);                      // made first: check1 updates after it and would move the hero last
+        cp2.number_of_point = 2;
+        cp2.numper_point_str = "2";
+        cp2.active1 = new Sprite("lit");
+        cp2.second = Level.Make("second").transform;
         var cp = Level.Make("check1", null, typeof(SpriteRenderer), typeof(AudioSource), typeof(BoxCollider2D)).AddComponent<check_point>();
         cp.transform.position = new Vector3(40, 2, 0);
         cp.number_of_point = 1;
@@ -114,5 +120,18 @@ public class HeroDamageTests : World
         Host.Run(1);
         Assert.Equal(40, again.transform.position.x);
         Assert.Equal(new Vector3(40, 2.5f, 0), GameObject.Find("camera").transform.position);
+
+        // On to check2, then back through check1: "checkk" stays at the highest, so the next respawn is at check2.
+        GameObject.Find("check2").SendMessage("OnTriggerEnter2D", again.GetComponent<BoxCollider2D>());
+        GameObject.Find("check1").SendMessage("OnTriggerEnter2D", again.GetComponent<BoxCollider2D>());
+        Assert.Equal(2, PlayerPrefs.GetInt("checkk"));
+        GameObject.Find("hit_box").SendMessage("OnTriggerStay2D", Touching("dead"));
+        Host.Run(1);
+        again.gameObject.SendMessage("ReloadLvl");
+        Host.Run(1);
+        var (third, _) = LevelWithCheckpoint();
+        Host.Run(1);
+        Assert.Equal(60, third.transform.position.x);
+        Assert.Equal(2, PlayerPrefs.GetInt("checkk"));
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityStandIn;
 using Xunit;
@@ -27,6 +28,7 @@ public class LevelMusicTests : LevelWorld
         boss.pos.position = new Vector3(100, 0, 0);
         Host.Run(1);
         Assert.Equal("level", Host.sounds[^1]);
+        Assert.Equal(1, Host.sounds.Count(s => s == "level"));       // started once, not twice over
         Assert.True(m.AS.volume < 0.3f);
         Host.Run(25);
         Assert.InRange(m.AS.volume, 0.3f, 0.33f);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -127,6 +128,7 @@ public class LevelObjectsTests : LevelWorld
         k.animGO = Level.Make("hint", null, typeof(Animator)).GetComponent<Animator>();
         k.active = new Sprite("on");
         k.unactive = new Sprite("off");
+        GameObject.Find("cam").transform.localPosition = new Vector3(0, 0, -10);   // the camera's depth
         Host.Run(2);
 
         Touch(d, "Enter");
@@ -137,15 +139,23 @@ public class LevelObjectsTests : LevelWorld
         Touch(k, "Stay");
         Assert.False(d.can_open);
 
+        Time.fixedDeltaTime = 0.04f;                                 // physics every second frame
         Host.Press("e");
+        Host.Run(1);                                                 // a frame with no physics step: no stay
+        Host.Release("e");
         Host.Run(1);
-        Touch(k, "Stay");
+        Touch(k, "Stay");                                            // the next step's stay takes the press
         Assert.True(d.can_open);
+        Time.fixedDeltaTime = 0.02f;
         Assert.Equal("on", k.GetComponent<SpriteRenderer>().sprite.name);
         Host.Run(60);
         Assert.Null(GameObject.Find("hint"));
         Assert.True(cam.check_door);
         Assert.InRange(cam.transform.position.x, 9.5f, 10.5f);
+        Assert.Equal(-10, cam.transform.position.z);                 // the pan keeps the camera's depth
+        Host.Run(200);
+        Assert.False(cam.check_door);
+        Assert.Equal(-10, cam.transform.position.z);
 
         Touch(d, "Enter");
         Assert.True(d.GetComponent<BoxCollider2D>().isTrigger);
@@ -202,10 +212,14 @@ public class LevelObjectsTests : LevelWorld
 
         Touch(lever, "Enter");
         Assert.NotNull(GameObject.Find("e(Clone)"));
+        Time.fixedDeltaTime = 0.04f;                                 // physics every second frame
         Host.Press("e");
+        Host.Run(1);                                                 // a frame with no physics step: no stay
+        Host.Release("e");
         Host.Run(1);
-        Touch(lever, "Stay");
+        Touch(lever, "Stay");                                        // the next step's stays take the press
         Touch(hint, "Stay");
+        Time.fixedDeltaTime = 0.02f;
         Assert.Contains("lever", Host.sounds);
         Host.Run(79);
         Assert.True(lever.GetComponent<SpriteRenderer>().flipX);
@@ -226,6 +240,11 @@ public class LevelObjectsTests : LevelWorld
         Host.Run(150);
         Assert.Equal("liftShake", lift.mainCamera.GetComponent<Animator>().state);
         Assert.True(pl.transform.position.y > y0 + 3);
+
+        lift.mainCamera.GetComponent<AudioSource>().clip = new AudioClip("boss_music") { length = 60 };
+        cam.boss = true;                                             // the boss fight: its music plays on
+        Host.Run(50);
+        Assert.Equal(1, Host.sounds.Count(s => s == "boss_music"));
     }
 
     /// <summary>The generator: a main battery with its walls and two batteries, one already spent.</summary>
@@ -323,5 +342,11 @@ public class LevelObjectsTests : LevelWorld
         Assert.False(pl.dialog);
         Assert.NotEqual(new Vector3(30, 2, 0), pl.transform.position);
         Assert.NotEqual("gener_dead", bat.GetComponent<Animator>().state);
+
+        PlayerPrefs.SetInt("zap", 6);                                // the sixth part, later in the same session
+        var again = Cutscene(bat);
+        Host.Run(3);
+        Assert.True(again);
+        Assert.True(pl.dialog);
     }
 }

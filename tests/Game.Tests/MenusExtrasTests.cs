@@ -79,6 +79,19 @@ public class MenusExtrasTests : World
         Host.Run(2);
         Assert.Equal(101, PlayerPrefs.GetInt("death"));
         Assert.Single(Steamworks.SteamUserStats.achievements, "dead_man_ACH");
+
+        // Started before the player is in the scene: the saved totals are kept and count on once it appears.
+        Object.Destroy(GameObject.Find("SteamWork"));
+        pl.gameObject.SetActive(false);
+        Host.Run(1);
+        Level.Make("SteamWork").AddComponent<steamAchiv>();
+        Host.Run(3);
+        Assert.Equal(101, PlayerPrefs.GetInt("death"));
+        Assert.Equal(50, PlayerPrefs.GetInt("heal"));
+        pl.gameObject.SetActive(true);
+        pl.dead = true;
+        Host.Run(2);
+        Assert.Equal(102, PlayerPrefs.GetInt("death"));
     }
 
     [Fact]

@@ -18,6 +18,11 @@ public class SettingsTests : World
         Assert.True(ed.Wait[4]);
         Assert.Equal("", ed.tht[4].text);
         Host.Run(2);
+        Host.Press("left shift");                  // no character: the slot keeps waiting
+        Host.Run(1);
+        Host.Release("left shift");
+        Assert.True(ed.Wait[4]);
+        Assert.Equal("", ed.tht[4].text);
         Host.Press("g");
         Host.Run(1);
         Host.Release("g");
