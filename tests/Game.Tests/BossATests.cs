@@ -198,7 +198,18 @@ public class BossATests : World
         Host.Run(1);
         Assert.True(State(b) == "Boss2-Vilaziet" && pl.dialog && drones.apply);
         Send(b, emerge);
-        DialogThenSpace("EN boss_dialog 1");
+        var d = GameObject.Find("dialog(Clone)");
+        d.SendMessage("agree");
+        Host.Run(3 * 16 + 3);
+        Assert.Equal("EN boss_dialog 1", d.GetComponent<dialog>().tht.text);
+        // Space held for one frame with no physics step (one step every second frame, none on the first) still starts it
+        Time.fixedDeltaTime = 0.04f;
+        Host.Press("space");
+        Host.Run(1);
+        Host.Release("space");
+        Host.Run(1);
+        Time.fixedDeltaTime = 0.02f;
+        Assert.False(d);
         Assert.True(b.fight && b.attak1 && !pl.dialog && State(b) == "Boss2-Glubina" && bar.sl.maxValue == 700);
 
         // attack 1: it comes up through three holes, then turns and runs right, bombing
@@ -274,6 +285,9 @@ public class BossATests : World
 
         // past second_pos_pl the walker moves on and fires its second missile there
         WalkRightUntil(() => pl.transform.position.x > 20);
+        Send(walker, "end_fire");                                    // its Shoot1 clip ends: it walks on past point_fight
+        RunUntil(() => walker.transform.position.x > 12, 300);
+        Assert.True(State(walker) == "Walk1" && walker.GetComponent<Rigidbody2D>().velocity.x > 0);
         RunUntil(() => walker.transform.position.x >= 20, 600);
         Host.Run(1);
         Send(walker, "fire");
@@ -450,6 +464,11 @@ public class BossATests : World
         Host.Run(1);
         Assert.True(pl.hp == 9 && Count("sled(Clone)") == 1);
         RunUntil(() => Host.sounds.Count(c => c == "yaz") == 2, 200);
+        // the tongue count waited through the ship and the missile: the second tongue keeps its clip, the next ship is 300 frames off
+        Assert.Equal("BosM-1Golova-Yazik", State(boss));
+        Host.Run(295);
+        Assert.Equal(1, Count("ship(Clone)"));
+        RunUntil(() => Count("ship(Clone)") == 2, 10);
 
         // bullets, the bar and the drone; at 0 hp it dies, leaves its wreck and the hint comes up
         Shoot(boss, 40);

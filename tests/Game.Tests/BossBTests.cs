@@ -417,6 +417,18 @@ public class BossBTests : World
         Host.Run(100);
         Assert.Equal("teleport1", State(b));
 
+        // round two: on to attack 2 again, which does not aim or fire before its teleport's event
+        for (int i = 0; i < 3; i++) { Send(b, "attack1"); Send(b, "attack1_end"); }
+        int fired = Count("bomb2(Clone)");
+        Host.Run(550);                                               // the pause and return, the laser, the pause, 150 frames into attack 2
+        Assert.Equal("teleport1", State(b));
+        Assert.Equal(fired, Count("bomb2(Clone)"));
+        Send(b, "attack1");
+        Send(b, "attack3_tp2");
+        Host.Run(110);
+        Assert.Equal("attack", State(b));
+        Assert.Equal(fired + 1, Count("bomb2(Clone)"));
+
         // hits lower hp and the bar; death, then the gate
         Hit(b, 2);
         Host.Run(1);

@@ -175,6 +175,7 @@ public class BossCTests : World
         var b1 = Battery("battery1");
         var b2 = Battery("battery2");
         b1.batarySecond = b2; b2.batarySecond = b1;
+        b1.GetComponent<AudioSource>().clip = new AudioClip("bat_dead");
 
         Host.Run(2);
         Assert.Equal(25, b1.hp);
@@ -188,6 +189,10 @@ public class BossCTests : World
         Host.Run(1);
         Assert.Equal(50 - 41, main.hp);
         Assert.Equal("batterey_dead", Anim(b1));
+        b1.GetComponent<Animator>().state = "";                      // the clip moves on: its death clip and sound start once
+        Host.Run(5);
+        Assert.Equal("", Anim(b1));
+        Assert.Single(Host.sounds, c => c == "bat_dead");
         b1.gameObject.SendMessage("gener");                          // end of its death clip: the other still stands
         Assert.True(main.wall1.activeSelf);
         for (int i = 0; i < 41; i++) Hit(b2);
