@@ -96,7 +96,7 @@ public class boss2 : boss_class
 
     private void Update()
     {
-        // The press is read every frame and kept for the next physics step.
+        // The press is read every frame and kept for the next physics step, for frames that have none.
         if (Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.JoystickButton3)) space = true;
     }
 
@@ -141,7 +141,7 @@ public class boss2 : boss_class
 
         // Fight starts only after the emerge animation has finished (vilez, set in
         // sverlo_off_konec) and createdd is set.
-        if (space && dialog_true == false && fight == false && createdd==true && vilez==true)
+        if ((Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.JoystickButton3) || space) && dialog_true == false && fight == false && createdd==true && vilez==true)
         {
             fight = true;
             Destroy(GameObject.Find("dialog(Clone)"));

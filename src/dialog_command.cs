@@ -34,6 +34,7 @@ public class dialog_command : MonoBehaviour
     AudioSource AS;
     public AudioClip textAS;
     bool needAS;
+    bool space;
 
     /// <summary>
     /// The language must load before need_text is read by index number_dialog.
@@ -45,6 +46,12 @@ public class dialog_command : MonoBehaviour
         need_text = lngg.lng.dialog[number_dialog];
         // The partner is looked up by this exact name, so the scene object must keep it.
         number_text = "dialog_point1 (" + number + ")";
+    }
+
+    void Update()
+    {
+        // The press is read every frame and kept for the next physics step, for frames that have none.
+        if (Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.JoystickButton3)) space = true;
     }
 
     void FixedUpdate()
@@ -93,7 +100,7 @@ public class dialog_command : MonoBehaviour
 
         // Space or joystick button 3 closes the window; the text is cleared 3 seconds later, after
         // the close animation.
-        if (Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.JoystickButton3))
+        if (Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.JoystickButton3) || space)
         {
             if (opened == true)
             {
@@ -104,6 +111,7 @@ public class dialog_command : MonoBehaviour
                 AS.Stop();
             }
         }
+        space = false;
     }
     private void OnTriggerEnter2D(Collider2D other)
     {

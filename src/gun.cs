@@ -107,6 +107,7 @@ public class gun : MonoBehaviour
     string fire1;
     string fire2;
     string fire3;
+    bool granade_press;
 
     // Start is called before the first frame update
     void Start()
@@ -364,10 +365,10 @@ public class gun : MonoBehaviour
         }
         else
         { confrim_shot = true; }
-        if (Input.GetKeyDown(fire2) && Input.GetJoystickNames().Length == 0 || Input.GetAxis("Fire2") == 1 && Input.GetJoystickNames().Length != 0 ) //гранатит
+        if (granade_press && Input.GetJoystickNames().Length == 0 || Input.GetAxis("Fire2") == 1 && Input.GetJoystickNames().Length != 0 ) //гранатит
         {
-            // cd_granade is cleared only when the throw input is released, so each press throws at
-            // most one grenade.
+            // cd_granade is cleared only while the throw input is released, so each press throws
+            // at most one grenade.
             if(granade  > 0)
             {
                 if (!cd_granade)
@@ -381,10 +382,11 @@ public class gun : MonoBehaviour
                 }
             }
         }
-        if (Input.GetKeyUp(fire2) && Input.GetJoystickNames().Length == 0 || Input.GetAxis("Fire2") == 0 && Input.GetJoystickNames().Length != 0)
+        if (!Input.GetKey(fire2) && Input.GetJoystickNames().Length == 0 || Input.GetAxis("Fire2") == 0 && Input.GetJoystickNames().Length != 0)
         {
             cd_granade = false;
         }
+        granade_press = false;
         if (cd ==true)
         {
             // Cooldowns count physics steps; at the default 40 and a 0.02 s step, a shot is ready
@@ -484,7 +486,8 @@ public class gun : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        // The grenade press is read every frame and kept for the next physics step.
+        if (Input.GetKeyDown(fire2)) granade_press = true;
         
         if(Input.GetKeyDown(KeyCode.JoystickButton4) || Input.GetAxis("Fire3") == -1)
         {

@@ -53,10 +53,10 @@ public class SettingsTests : World
         Assert.True(pl.transform.position.x < x0 - 1);
         Host.Release("space");
         Host.Press("mouse 1");
-        Host.Run(1);
+        Host.Run(2);
         Assert.Equal(1, pl.arm.granade);
         Host.Press("g");
-        Host.Run(1);
+        Host.Run(2);                               // the press is read in the frame, thrown at the next physics step
         Assert.Equal(0, pl.arm.granade);
         Assert.NotNull(GameObject.Find("granad(Clone)"));
     }
