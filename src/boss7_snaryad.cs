@@ -17,8 +17,7 @@ public class boss7_snaryad : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // The third argument moves along local z, which has no visible effect in 2D.
-        transform.Translate(speed, 0, Time.deltaTime);
+        transform.Translate(speed, 0, 0);
     }
 
 

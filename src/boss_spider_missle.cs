@@ -89,7 +89,7 @@ public class boss_spider_missle : MonoBehaviour
         }
         if (life)
         {
-            transform.Translate(speed, 0, Time.deltaTime);
+            transform.Translate(speed, 0, 0);
         }
     }
     void Update()

@@ -68,11 +68,9 @@ public class bullet : MonoBehaviour {
 	void FixedUpdate () {
 
 		if (!v) {
-			// The third Translate argument is deltaTime, so the shot also creeps along z each
-			// step.
-			transform.Translate (speed, 0, Time.deltaTime);
+			transform.Translate (speed, 0, 0);
 		} else {
-			transform.Translate (0, speed, Time.deltaTime);
+			transform.Translate (0, speed, 0);
 		}
 		if (fontan) {
 			// speedR was randomised in Start to a value in [-speedR, speedR], so each fountain

@@ -24,10 +24,9 @@ public class granage : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // Moves 0.36 local units on x every physics step, regardless of step time; the deltaTime
-        // goes to z.
+        // Moves 0.36 local units on x every physics step, regardless of step time.
         if(active)
-        transform.Translate(0.36f , 0 , Time.deltaTime);
+        transform.Translate(0.36f , 0 , 0);
 
     }
 
