@@ -57,8 +57,8 @@ public class check_point : MonoBehaviour {
 						second.transform.localPosition = new Vector2(transform.position.x - 10, second.transform.localPosition.y);
 						huy = true;
 					}
-					// Camera and player both start 0.5 above the checkpoint.
-					camera.transform.position = new Vector2(transform.position.x, transform.position.y + 0.5f);
+					// Camera and player both start 0.5 above the checkpoint; the camera keeps its depth.
+					camera.transform.position = new Vector3(transform.position.x, transform.position.y + 0.5f, camera.transform.position.z);
 					pl_pos.transform.position = new Vector2(transform.position.x, transform.position.y + 0.5f);
 					teleported = true;
 				}

@@ -67,7 +67,7 @@ public class HeroDamageTests : World
     {
         var pl = Level.Hero();
         HurtBox(pl);
-        Level.Make("camera");
+        Level.Make("camera").transform.position = new Vector3(0, 0, -10);     // the camera's depth
         Level.Make("checkImage", null, typeof(Animator));
         var gate = Level.Make("Vorota", null, typeof(Animator), typeof(AudioSource)).AddComponent<vorota>();
         gate.target = Level.Make("gate_target").transform;
@@ -119,7 +119,7 @@ public class HeroDamageTests : World
         var (again, _) = LevelWithCheckpoint();
         Host.Run(1);
         Assert.Equal(40, again.transform.position.x);
-        Assert.Equal(new Vector3(40, 2.5f, 0), GameObject.Find("camera").transform.position);
+        Assert.Equal(new Vector3(40, 2.5f, -10), GameObject.Find("camera").transform.position);
 
         // On to check2, then back through check1: "checkk" stays at the highest, so the next respawn is at check2.
         GameObject.Find("check2").SendMessage("OnTriggerEnter2D", again.GetComponent<BoxCollider2D>());
