@@ -202,13 +202,7 @@ public class BossATests : World
         d.SendMessage("agree");
         Host.Run(3 * 16 + 3);
         Assert.Equal("EN boss_dialog 1", d.GetComponent<dialog>().tht.text);
-        // Space held for one frame with no physics step (one step every second frame, none on the first) still starts it
-        Time.fixedDeltaTime = 0.04f;
-        Host.Press("space");
-        Host.Run(1);
-        Host.Release("space");
-        Host.Run(1);
-        Time.fixedDeltaTime = 0.02f;
+        TapBetweenSteps("space");                                    // Space on a frame with no physics step still starts it
         Assert.False(d);
         Assert.True(b.fight && b.attak1 && !pl.dialog && State(b) == "Boss2-Glubina" && bar.sl.maxValue == 700);
 

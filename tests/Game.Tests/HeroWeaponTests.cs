@@ -160,9 +160,7 @@ public class HeroWeaponTests : World
         Assert.Equal(2, pl.arm.granade);
         var thrown = GameObject.Find("grenade(Clone)");
         Assert.True(thrown.transform.position.x > pl.arm.transform.position.x + 1);   // flies on
-        Time.fixedDeltaTime = 0.04f;                        // physics every second frame: the tap's press lands on a frame with none
-        HeroMovementTests.Tap("mouse 1");
-        Time.fixedDeltaTime = 0.02f;
+        TapBetweenSteps("mouse 1");
         Assert.Equal(1, pl.arm.granade);
         HeroMovementTests.Tap("mouse 1");
         HeroMovementTests.Tap("mouse 1");

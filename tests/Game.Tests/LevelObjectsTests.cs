@@ -139,14 +139,9 @@ public class LevelObjectsTests : LevelWorld
         Touch(k, "Stay");
         Assert.False(d.can_open);
 
-        Time.fixedDeltaTime = 0.04f;                                 // physics every second frame
-        Host.Press("e");
-        Host.Run(1);                                                 // a frame with no physics step: no stay
-        Host.Release("e");
-        Host.Run(1);
+        TapBetweenSteps("e");
         Touch(k, "Stay");                                            // the next step's stay takes the press
         Assert.True(d.can_open);
-        Time.fixedDeltaTime = 0.02f;
         Assert.Equal("on", k.GetComponent<SpriteRenderer>().sprite.name);
         Host.Run(60);
         Assert.Null(GameObject.Find("hint"));
@@ -212,14 +207,9 @@ public class LevelObjectsTests : LevelWorld
 
         Touch(lever, "Enter");
         Assert.NotNull(GameObject.Find("e(Clone)"));
-        Time.fixedDeltaTime = 0.04f;                                 // physics every second frame
-        Host.Press("e");
-        Host.Run(1);                                                 // a frame with no physics step: no stay
-        Host.Release("e");
-        Host.Run(1);
+        TapBetweenSteps("e");
         Touch(lever, "Stay");                                        // the next step's stays take the press
         Touch(hint, "Stay");
-        Time.fixedDeltaTime = 0.02f;
         Assert.Contains("lever", Host.sounds);
         Host.Run(79);
         Assert.True(lever.GetComponent<SpriteRenderer>().flipX);

@@ -199,12 +199,7 @@ public class TextJobsTests : World
         Host.Run(80);
         Assert.Equal("JP dialog 2", zone.tht.text);
 
-        Time.fixedDeltaTime = 0.04f;                        // physics every second frame: Space lands on a frame with none
-        Host.Press("space");
-        Host.Run(1);
-        Host.Release("space");
-        Host.Run(1);
-        Time.fixedDeltaTime = 0.02f;
+        TapBetweenSteps("space");
         Assert.Equal("window_back", window.state);
         Host.Run(150);
         Assert.Equal("", zone.tht.text);
