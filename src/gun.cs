@@ -150,13 +150,13 @@ public class gun : MonoBehaviour
         {
             head.transform.rotation = Quaternion.Euler(0, 180, rotHead);
         }
-        // With no gamepad listed the gun aims at the mouse; 57.29578 converts radians to degrees.
+        // With no gamepad listed the gun aims at the mouse.
         if (Input.GetJoystickNames().Length == 0)
         {
             mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             Vector3 roto = mousePosition - transform.position;
             roto.Normalize();
-            rotation_z = Mathf.Atan2(roto.y, roto.x) * 57.29578f;
+            rotation_z = Mathf.Atan2(roto.y, roto.x) * Mathf.Rad2Deg;
             transform.rotation = Quaternion.Euler(0f, 0f, rotation_z);
         }
         else
@@ -175,7 +175,7 @@ public class gun : MonoBehaviour
             mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             Vector3 roto = mousePosition - transform.position;
             roto.Normalize();
-            rotation_z = Mathf.Atan2(roto.y, roto.x) * 57.29578f;
+            rotation_z = Mathf.Atan2(roto.y, roto.x) * Mathf.Rad2Deg;
 
 
             // In gamepad mode rotation_z still follows the mouse and is used only for head
