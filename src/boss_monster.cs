@@ -184,7 +184,7 @@ public class boss_monster : boss_class
         {
             AS.PlayOneShot(laserAS);
             // The laser is parented to the boss so it moves with it.
-            GameObject c = Instantiate(laser, laser_pos.position, transform.rotation, transform) as GameObject;
+            Instantiate(laser, laser_pos.position, transform.rotation, transform);
             open();
             // Opening the eye also schedules close_ after 3 s, so the vulnerable window is 3 s per
             // cycle.
