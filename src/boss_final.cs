@@ -315,7 +315,7 @@ public class boss_final : boss_class
                 destroy_dialog();
                 deads = true;
             }
-            if (deads == transform)
+            if (deads == true)
             {
                 cameraAnim.Play("mini_shake");
             }
