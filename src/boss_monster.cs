@@ -55,7 +55,7 @@ public class boss_monster : boss_class
             Invoke("go_fight", 1f);
             Invoke("close_", 10f);
         }
-        // This check is repeated at the end of Update. Since life is cleared on the first hit,
+        // This check is repeated at the end of Update. Since the first check to pass clears life,
         // dead plays only once.
         if (hp <= 0 && life)
         {

@@ -78,7 +78,7 @@ public class boss_slider : MonoBehaviour
         if(boss3_2)
         {
             // Here the slider and canvas are looked up by name on every frame until the boss
-            // clears its flag.
+            // raises its flag.
             if (!bos3_2.slider)
             {
                 sl_go = GameObject.Find("Slider (2)");

@@ -109,7 +109,7 @@ public class comiks_scr : MonoBehaviour {
 				if (cd_tht) {
 					cd_tht_timer++;
 				}
-				// One character every 5 fixed steps (timer counts 1..4 then resets), with a
+				// One character every 4 fixed steps (timer counts 1..4 then resets), with a
 				// key-click sound each.
 				if(cd_tht_timer > 3) {
 					cd_tht = false;

@@ -80,7 +80,7 @@ public class dialog_command : MonoBehaviour
             {
                     cd_tht_timer = cd_tht_timer + 1;
             }
-            // Characters appear every third fixed step: type, count 1, count 2, reset.
+            // Characters appear every second fixed step: type and count 1, then count 2 and reset.
             if (cd_tht_timer >= 2f)
             {
                     cd_tht_timer = 0;

@@ -144,8 +144,8 @@ public class enemy : MonoBehaviour
             if (shot_distance)
             {
                 hp_bar.SetActive(true);
-                // pushka_shot is never lowered in the shown code, so this reset only happens while
-                // the counter is still at zero.
+                // pushka_shot is lowered only by bullet.cs, as each rocket of this enemy is
+                // destroyed, so this reset happens once the counter is back at zero.
                 if (pushka_shot <= 0)
                 {
                     pushka_shot_agree = true;
@@ -153,7 +153,7 @@ public class enemy : MonoBehaviour
                 }
                 rb.velocity = new Vector2(0, rb.velocity.y);
                 // At most five shots pass while pushka_shot <= 4, and pushka_shot2 > 4 also stops
-                // the burst after five. Together this gives five shots over the object's life.
+                // the burst after five. Together this gives bursts of five shots.
                 if (!cd && pushka_shot <= 4 && pushka_shot_agree)
                 {
                     AS.PlayOneShot(shot_as);

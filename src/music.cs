@@ -150,7 +150,7 @@ public class music : MonoBehaviour
         if (start_ == false)
         {
             // The fade-in adds a twentieth of the starting volume each physics step. It finishes
-            // about 20 steps after reaching the target, a little over the start volume.
+            // one step after passing the start volume, a little over it.
             if (AS.volume <= start_vl)
             {
                 AS.volume += start_vl / 20f;

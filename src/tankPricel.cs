@@ -17,7 +17,7 @@ public class tankPricel : MonoBehaviour
     {
         Vector3 difference = player.transform.position - transform.position;
         difference.Normalize();
-        // Atan2 gives degrees from the x axis; a target straight above gives 90.
+        // This gives degrees from the x axis; a target straight above gives 90.
         rotation_z = Mathf.Atan2(difference.y, difference.x) * Mathf.Rad2Deg;
         transform.rotation = Quaternion.Euler(0, 0, rotation_z);
     }
